@@ -116,8 +116,8 @@ public static class Commands
         ParameterInfo[] parameters = method.GetParameters();
         if (parameters.Length != args.Length - 1) return Usage;
         object[] values = new object[parameters.Length];
-        if (values.Length == 1 && parameters[0].ParameterType == typeof(int) && int.TryParse(args[1], out int number))
-            values[0] = number;
+        if (values.Length == 1 && parameters[0].ParameterType == typeof(int))
+            values[0] = int.TryParse(args[1], out int number) ? number : null;
         else if (values.Length == 1)
             values[0] = Runtime.objects.FirstOrDefault(o => o.name == args[1]);
         if (values.Length == 1 && values[0] == null) return Usage;

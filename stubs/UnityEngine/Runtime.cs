@@ -212,7 +212,8 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue = 0) =>
-            Prefs.TryGetValue(key, out string value) && int.TryParse(value, out int number) ? number : defaultValue;
+            Prefs.TryGetValue(key, out string value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int number)
+            ? number : defaultValue;
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
         public static string GetString(string key, string defaultValue = "") =>
             Prefs.TryGetValue(key, out string value) ? value : defaultValue;
