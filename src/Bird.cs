@@ -68,8 +68,11 @@ public class Bird : MonoBehaviour {
     void Update()
 	{
 
-	    // Gravity is rewritten every frame, so it follows ForceDragon as that value rises.
-	    rb2d.gravityScale = ForceDragon;                //Гравитация
+	    // In the click and key modes gravity is rewritten every frame, so it follows ForceDragon as
+	    // that value rises; the mouse-axis modes keep the zero that ChangeControl set.
+	    if (controlType == ControlType.MouseClick || controlType == ControlType.ChoosenKey) {
+	    	rb2d.gravityScale = ForceDragon;                //Гравитация
+	    }
 		// No input is read once the dragon is dead or while the pointer is over UI that carries
 		// ClickBT.
 		if (!isDead && !ClickBT.on) {  
@@ -157,6 +160,11 @@ public class Bird : MonoBehaviour {
 	//Триггер столкновения с препятствием
 	void OnTriggerEnter2D(Collider2D other)
 	{
+		// Once the dragon is dead, nothing it touches in the three seconds before it is destroyed
+		// counts again.
+		if (isDead) {
+			return;
+		}
 		if (other.tag == "Dead") {
 			live--;                                                 //Уменьшение кол-ва жизней
 			Dead();                                                 //Звук смерти
@@ -178,8 +186,8 @@ public class Bird : MonoBehaviour {
 			}
 			Destroy (gameObject, 3);                                                        //Смерть спустя 3 секунды после столкновения
 			rb2d.velocity = Vector2.zero;                                                   //Остановить анимацию движения дракона
-			// Stops Update from reading input during the three seconds before the object is
-			// destroyed.
+			// Stops Update from reading input, and further hits from counting, during the three
+			// seconds before the object is destroyed.
 			isDead = true;
 			GameControl.instance.BirdDied ();                                               //Вызов смерти
 		}

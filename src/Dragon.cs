@@ -16,6 +16,9 @@ public class Dragon : MonoBehaviour {            //Для драконов. То
     //Триггер столкновения 
     void OnTriggerEnter2D(Collider2D other)
 	{
+		if (Drag.GetComponent<Bird> ().isDead) {
+			return;
+		}
 		if (other.tag == "Dead") {
 			Bird.live--;
 			Drag.GetComponent<Bird> ().Dead ();

@@ -70,6 +70,7 @@ public class MenuUI : MonoBehaviour
 
         difInfo.text = difNames[gameDif];
         PlayerPrefs.SetInt("GameDif", gameDif);
+        LoadRecord();
     }
     public void StartBear()
     {

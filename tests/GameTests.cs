@@ -26,15 +26,10 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void WithMouseYTheMouseAxisPushesTheDragon()
+    public void WithMouseYOnlyTheMouseAxisMovesTheDragon()
     {
-        Run("press MenuUI.ChangeControl", "press MenuUI.ChangeControl", "press MenuUI.StartBear");
-        float before = Lead.rb2d.velocity.y;
-        Run("mouse 0 2");
-        float pushed = Lead.rb2d.velocity.y;
-        Run("wait 0.017");
-        float fallen = Lead.rb2d.velocity.y;
-        Assert.Equal(2 * 15 * Rigidbody2D.PhysicsStep, (pushed - before) - (fallen - pushed), 3);
+        Run("press MenuUI.ChangeControl", "press MenuUI.ChangeControl", "press MenuUI.StartBear", "mouse 0 2", "wait 0.5");
+        Assert.Equal(2 * 15 * Rigidbody2D.PhysicsStep, Lead.rb2d.velocity.y, 3);
     }
 
     [Fact]
@@ -146,9 +141,12 @@ public class GameTests : GameTest
         Assert.Equal("no contact", Run("hit"));
         Assert.Equal(2, Bird.live);
         Assert.Equal(new[] { "Hit" }, Runtime.played);
-        Run("ground");
+        Run("wait 3.05", "ground");
         Assert.Equal(0, Bird.live);
         Assert.True(Lead.isDead && Game.gameOver);
+        Assert.Equal("", Run("hit"));
+        Assert.Equal(0, Bird.live);
+        Assert.Equal(new[] { "Hit", "Hit" }, Runtime.played);
         Run("wait 2.9");
         Assert.NotNull(Lead);
         Run("wait 0.2");
@@ -162,9 +160,11 @@ public class GameTests : GameTest
         Bird.countDragon = 2;
         Run("wait 0.017", "hit 1");
         Assert.Equal(2, Bird.live);
-        Run("ground 1");
+        Run("wait 3.05", "ground 1");
         Assert.True(Lead.isDead && Game.gameOver);
         Assert.False(Find("Follower1").GetComponent<PolygonCollider2D>().isTrigger);
+        Assert.Equal("", Run("hit 1"));
+        Assert.Equal(0, Bird.live);
     }
 
     [Fact]

@@ -54,10 +54,12 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void QuitGameSavesTheTableAndQuits()
+    public void QuitGameSavesTheTableOfTheChosenDifficultyAndQuits()
     {
-        Run("press MenuUI.QuitGame");
-        Assert.Equal("-", PlayerPrefs.GetString("recordName14"));
+        PlayerPrefs.SetString("recordNameHard0", "Ann");
+        Run("press MenuUI.ChangeDif", "press MenuUI.ChangeDif", "press MenuUI.QuitGame");
+        Assert.Equal("Ann", PlayerPrefs.GetString("recordNameHard0"));
+        Assert.Equal("-", PlayerPrefs.GetString("recordNameHard14"));
         Assert.True(Runtime.quit);
     }
 

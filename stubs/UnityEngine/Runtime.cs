@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, not the engine itself: the little runtime that runs src/'s
 // scripts. The start registers the scenes, sets the input, reports which colliders touch and
-// steps the frames; each frame moves the bodies, calls Awake, Start and Update, resumes the
+// steps the frames; each frame calls Awake and Start, moves the bodies, calls Update, resumes the
 // coroutines, then carries out the due destroys and a requested scene load.
 using System;
 using System.Collections;
@@ -63,13 +63,13 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = FrameLength * Time.timeScale;
-            foreach (Rigidbody2D body in Live<Rigidbody2D>()) body.Step(Time.deltaTime);
             foreach (MonoBehaviour b in Live<MonoBehaviour>()) Wake(b);
             foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled && !b.started))
             {
                 b.started = true;
                 Call(b, "Start");
             }
+            foreach (Rigidbody2D body in Live<Rigidbody2D>()) body.Step(Time.deltaTime);
             foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.enabled)) Call(b, "Update");
             foreach (Routine r in routines.ToList())
             {
