@@ -38,7 +38,7 @@ public class Bird : MonoBehaviour {
     /// <summary>
     /// GameControl.BirdScored counts this up; at 20 it adds a dragon and starts again from zero.
     /// </summary>
-    public static int skoredragon=0;        //Кол-во объектов за которые начисляется +1 дракон 
+    public static int scoreDragon=0;        //Кол-во объектов за которые начисляется +1 дракон 
     /// <summary>
     /// Gravity scale for rb2d; BirdScored adds 1% per pass while it is below 2, so 0.5 becomes
     /// 0.505.
@@ -48,7 +48,7 @@ public class Bird : MonoBehaviour {
     /// Scales upForce on each flap; once the score is past 60, every pass adds 1/200, so 280
     /// becomes 281.4.
     /// </summary>
-    public static float foceUp=280f;
+    public static float forceUp=280f;
     public AudioClip[] clip;
     private AudioSource audio;
     public float time = 0;
@@ -80,7 +80,7 @@ public class Bird : MonoBehaviour {
 		 	{
                 if (Input.GetMouseButtonDown(0) || Input.anyKeyDown) {
                     rb2d.velocity = Vector2.zero; //Manages the falling down speed before adding the flap force.
-                    rb2d.AddForce(new Vector2(0, upForce * foceUp));
+                    rb2d.AddForce(new Vector2(0, upForce * forceUp));
                     let = true;
                     // Any flap also lifts a pause set by GameUI.Pause.
                     Time.timeScale = 1;
@@ -122,13 +122,13 @@ public class Bird : MonoBehaviour {
 
 
             //Добавление драконов в зависимости от кол-ва объектов пройденных и сброс счетчика
-            if (skoredragon >= 20 && countDragon<5)             
+            if (scoreDragon >= 20 && countDragon<5)             
 			{
 				// There are at most five dragons; going from 1 to 2 plays the growth animation on
 				// Dragon2[0].
 				Plus();
 				countDragon++;
-                skoredragon = 0;
+                scoreDragon = 0;
                 if (countDragon > 1)                            //Вкл анимацию роста
                 {
                     Dragon2[countDragon - 2].GetComponent<Animation>().Play();

@@ -86,7 +86,7 @@ public class GameControl : MonoBehaviour {
 			ColumnPool.speed = ColumnPool.speed + ColumnPool.speed / 300;  
 		}
         if (score > 60) {
-            Bird.foceUp+= Bird.foceUp/200;
+            Bird.forceUp+= Bird.forceUp/200;
         }
         if (Bird.ForceDragon < 2)                           //Гравитация
 
@@ -94,7 +94,7 @@ public class GameControl : MonoBehaviour {
             Bird.ForceDragon += Bird.ForceDragon / 100;
         }
         _score = score;                                     //сохранения счета 
-        Bird.skoredragon++;                                 //Счетчик подобранных объектов которые начисляют жизни
+        Bird.scoreDragon++;                                 //Счетчик подобранных объектов которые начисляют жизни
         plusLive++;                                         //Счетчик для увелечения жихней
         // Every 50 passes restore one life, up to 3, with the pickup sound; at 3 lives the counter
         // still resets.

@@ -350,14 +350,14 @@ public class GameUI : MonoBehaviour
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex); 
         GameControl.AdverYes = false;
         Bird.live = 3;
-        Bird.skoredragon = 0;
+        Bird.scoreDragon = 0;
         Bird.countDragon = 1;
         ColumnPool.speed = 1.5f;                                        //Перезапись скорости колонн
         ColumnPool.spawn = 3f;
         GameControl._score = 0;
         GameControl.plusLive = 0;
         Bird.ForceDragon = 0.5f;
-        Bird.foceUp = 280f;
+        Bird.forceUp = 280f;
 
     }
 

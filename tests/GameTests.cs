@@ -55,7 +55,7 @@ public class GameTests : GameTest
         Assert.Equal(1.5f + 1.5f / 200, ColumnPool.speed, 5);
         Assert.Equal(-ColumnPool.speed, Game.scrollSpeed, 5);
         Assert.Equal(0.505f, Bird.ForceDragon, 5);
-        Assert.Equal(280, Bird.foceUp);
+        Assert.Equal(280, Bird.forceUp);
     }
 
     [Fact]
@@ -74,12 +74,12 @@ public class GameTests : GameTest
         Game.score = 149;
         ColumnPool.spawn = 1;
         ColumnPool.speed = 1;
-        Bird.foceUp = 200;
+        Bird.forceUp = 200;
         Bird.ForceDragon = 1.5f;
         Run("pass");
         Assert.Equal(1 - 1 / 220f, ColumnPool.spawn, 5);
         Assert.Equal(1 + 1 / 300f, ColumnPool.speed, 5);
-        Assert.Equal(201, Bird.foceUp, 3);
+        Assert.Equal(201, Bird.forceUp, 3);
         Assert.Equal(1.515f, Bird.ForceDragon, 5);
         Game.score = 59;
         ColumnPool.spawn = 0.7f;
@@ -87,7 +87,7 @@ public class GameTests : GameTest
         Run("pass");
         Assert.Equal(0.7f, ColumnPool.spawn);
         Assert.Equal((1 + 1 / 300f) * 1.005f, ColumnPool.speed, 5);
-        Assert.Equal(201, Bird.foceUp, 3);
+        Assert.Equal(201, Bird.forceUp, 3);
         Assert.Equal(2, Bird.ForceDragon);
     }
 
@@ -296,8 +296,8 @@ public class GameTests : GameTest
         Assert.NotSame(first, Game);
         Assert.Equal(0, Game.score);
         Assert.Equal("0", TextOf("Score"));
-        Assert.Equal((3, 1, 0, 0), (Bird.live, Bird.countDragon, Bird.skoredragon, GameControl.plusLive));
-        Assert.Equal((1.5f, 3f, 0.5f, 280f), (ColumnPool.speed, ColumnPool.spawn, Bird.ForceDragon, Bird.foceUp));
+        Assert.Equal((3, 1, 0, 0), (Bird.live, Bird.countDragon, Bird.scoreDragon, GameControl.plusLive));
+        Assert.Equal((1.5f, 3f, 0.5f, 280f), (ColumnPool.speed, ColumnPool.spawn, Bird.ForceDragon, Bird.forceUp));
         Assert.False(Find("Follower1").activeSelf);
         Run("press GameUI.Exit");
         Assert.True(Runtime.quit);
