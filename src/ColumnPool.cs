@@ -20,7 +20,7 @@ public class ColumnPool : MonoBehaviour {
 	private float timeSinceLastSpawned;
 
 	void Start () {
-		ReloadColumsZone ();
+		ReloadColumnsZone ();
 		for (int i = 0; i < columns.Length; i++) {
 			ColumnMove move = columns [i].GetComponent<ColumnMove> ();
 			if (move != null) {
@@ -43,7 +43,7 @@ public class ColumnPool : MonoBehaviour {
 		}
 	}
 
-	public void ReloadColumsZone () {
+	public void ReloadColumnsZone () {
 		for (int i = 0; i < columns.Length; i++) {
 			ColumnMove move = columns [i].GetComponent<ColumnMove> ();
 			if (move != null) {

@@ -123,6 +123,6 @@ public class GameControl : MonoBehaviour {
 
 	public void ReloadColumnZone()
 	{
-		GetComponent<ColumnPool>().ReloadColumsZone ();
+		GetComponent<ColumnPool>().ReloadColumnsZone ();
 	}
 }
