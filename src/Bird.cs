@@ -93,7 +93,7 @@ public class Bird : MonoBehaviour {
                     // they are held at 0 until the next flap.
                     for (int i = 0; i < go.Length; i++)
                     {
-                        go[i].GetComponent<Rigidbody2D>().gravityScale = 3; ;
+                        go[i].GetComponent<Rigidbody2D>().gravityScale = 3;
                     }
                     time += Time.deltaTime;                     //Замедление
                     if (time > 0.4f)
